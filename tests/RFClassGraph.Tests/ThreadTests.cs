@@ -1,0 +1,22 @@
+using RFClassGraphExt;
+using Xunit;
+
+namespace RFClassGraph.Tests
+{
+    public class ThreadTests
+    {
+        [Fact]
+        public void TheTopOfTheStackIsTheCurrentCaller()
+        {
+            Thread thread = new Thread();
+            Assert.Null(thread.GetCurrentFunction());
+
+            thread.Enter(1);
+            thread.Enter(2);
+            Assert.Equal(2u, thread.GetCurrentFunction());
+
+            thread.Leave(2);
+            Assert.Equal(1u, thread.GetCurrentFunction());
+        }
+    }
+}
