@@ -65,7 +65,12 @@ namespace RFClassGraphExt
 
         private void OnFunctionLeave(uint threadID, uint functionID, uint returnValueID)
         {
-            threads[threadID].Leave(functionID);
+            // A thread whose calls all began before a functions reset has no stack any more.
+            Thread thread;
+            if (threads.TryGetValue(threadID, out thread))
+            {
+                thread.Leave(functionID);
+            }
         }
 
         /// <summary>

@@ -20,8 +20,12 @@ namespace RFClassGraphExt
         public void Leave(uint functionID)
         {
             // Pops the top entry whatever ID is passed, which relies on enter and leave events
-            // arriving in nested order.
-            functions.RemoveAt(functions.Count - 1);
+            // arriving in nested order. A leave for a call entered before a functions reset finds
+            // the stack empty and is ignored.
+            if (functions.Count > 0)
+            {
+                functions.RemoveAt(functions.Count - 1);
+            }
         }
 
         public uint? GetCurrentFunction()

@@ -18,5 +18,15 @@ namespace RFClassGraph.Tests
             thread.Leave(2);
             Assert.Equal(1u, thread.GetCurrentFunction());
         }
+
+        [Fact]
+        public void ALeaveForACallEnteredBeforeAResetIsIgnored()
+        {
+            // After a functions reset the stack is new, so a call in progress at the reset
+            // returns to an empty stack.
+            Thread thread = new Thread();
+            thread.Leave(1);
+            Assert.Null(thread.GetCurrentFunction());
+        }
     }
 }
