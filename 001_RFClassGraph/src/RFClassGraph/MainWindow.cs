@@ -86,17 +86,17 @@ namespace RFClassGraph
         /// </summary>
         private void LoadFlowData(FlowNode node)
         {
-            string a = FindClassName(node);
+            string caller = FindClassName(node);
 
             foreach (FlowNode child in node.children)
             {
-                string b = FindClassName(child);
+                string callee = FindClassName(child);
 
                 // FindEdge scans every edge, so each insert costs time linear in the edge count;
                 // the check keeps each link drawn once.
-                if (!String.IsNullOrEmpty(a) && !String.IsNullOrEmpty(b) && a != b && !FindEdge(a, b))
+                if (!String.IsNullOrEmpty(caller) && !String.IsNullOrEmpty(callee) && caller != callee && !FindEdge(caller, callee))
                 {
-                    graph.AddEdge(a, b);
+                    graph.AddEdge(caller, callee);
                 }
 
                 LoadFlowData(child);
